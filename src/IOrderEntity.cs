@@ -1,0 +1,10 @@
+namespace GALREVAN.Framework.DB
+{
+    /// <summary>
+    /// Null means no order has been assigned.
+    /// </summary>
+    public interface IOrderEntity
+    {
+        int? Order { get; }
+    }
+}
