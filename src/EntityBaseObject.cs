@@ -9,7 +9,7 @@ namespace GALREVAN.Framework.DB
         public EntityBaseObject()
         {
             // Defaults applied to every new instance; callers override them as needed.
-            this.ApplicationId = new Guid();
+            this.ApplicationId = Guid.Empty;
 
             this.CreatedByUserId = UserConstants.AdministratorId;
             this.LastModifiedByUserId = UserConstants.AdministratorId;
