@@ -14,8 +14,8 @@ namespace GALREVAN.Framework.DB
             this.CreatedByUserId = UserConstants.AdministratorId;
             this.LastModifiedByUserId = UserConstants.AdministratorId;
             // Uses local time, and the two reads may differ by a few ticks.
-            this.CreatedOnDate = System.DateTime.Now;
-            this.LastModifiedOnDate = System.DateTime.Now;
+            this.CreatedOnDate = DateTime.Now;
+            this.LastModifiedOnDate = DateTime.Now;
         }
 
         /// <summary>

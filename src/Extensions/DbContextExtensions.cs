@@ -27,7 +27,7 @@ namespace GALREVAN.Framework.DB.Extensions
         ///   number of state entries written to the database.
         /// </para>
         /// </returns>
-        public static async Task<int> ExecuteCommand(this Microsoft.EntityFrameworkCore.DbContext db, string sqlProcedure, List<SqlParameter> parameters)
+        public static async Task<int> ExecuteCommand(this DbContext db, string sqlProcedure, List<SqlParameter> parameters)
         {
             // use ef cotext database connection
             return await db.ExecuteNonQueryAsync(sqlProcedure, parameters);
@@ -37,7 +37,7 @@ namespace GALREVAN.Framework.DB.Extensions
         /// The command is disposed here but the connection is left open; EF Core's context manages
         /// closing it.
         /// </summary>
-        public static async Task<int> ExecuteNonQueryAsync(this Microsoft.EntityFrameworkCore.DbContext db, string sqlProcedure, List<SqlParameter> parameters)
+        public static async Task<int> ExecuteNonQueryAsync(this DbContext db, string sqlProcedure, List<SqlParameter> parameters)
         {
             // use ef cotext database connection
             using (DbCommand command = db.Database.GetDbConnection().CreateCommand())
@@ -62,7 +62,7 @@ namespace GALREVAN.Framework.DB.Extensions
         /// The returned reader stays tied to the open context connection, so the caller must
         /// dispose it before running another command on the same context.
         /// </summary>
-        public static async Task<DbDataReader> ExecuteReader(this Microsoft.EntityFrameworkCore.DbContext db, string sqlProcedure, List<SqlParameter> parameters)
+        public static async Task<DbDataReader> ExecuteReader(this DbContext db, string sqlProcedure, List<SqlParameter> parameters)
         {
             using (DbCommand command = db.Database.GetDbConnection().CreateCommand())
             {
@@ -80,7 +80,7 @@ namespace GALREVAN.Framework.DB.Extensions
         /// <summary>
         /// Returns the first column of the first row, or null when there are no rows.
         /// </summary>
-        public static async Task<object> ExecuteScalarAsync(this Microsoft.EntityFrameworkCore.DbContext db, string sqlProcedure, List<SqlParameter> parameters)
+        public static async Task<object> ExecuteScalarAsync(this DbContext db, string sqlProcedure, List<SqlParameter> parameters)
         {
             using (DbCommand command = db.Database.GetDbConnection().CreateCommand())
             {
