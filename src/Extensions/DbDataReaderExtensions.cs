@@ -63,7 +63,7 @@ namespace GALREVAN.Framework.DB.Extensions
             return output;
         }
 
-        // following methods are null save version of Dateader
+        // following methods are null-safe versions of the DbDataReader getters
         public static Guid SafeGetGuid(this DbDataReader reader, string name) { return reader.IsDBNull(name) ? Guid.Empty : reader.GetGuid(name); }
         /// <summary>
         /// Unlike SafeGetGuid, this keeps a NULL column distinct from Guid.Empty.
